@@ -561,6 +561,7 @@ public class onebowling : MonoBehaviour {
             if (Input.GetButton("y") && canUnset == true) {
 
                 canTakeShot = false;
+                snappedSpeed = 0;
                 varySpeed = true;
                 setSpeed = "Set speed";
                 canUnset = false;
