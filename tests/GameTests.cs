@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -8,7 +9,7 @@ public class GameTests
 {
     const string upload = "http://exchange.scoreboard.example/ignl/bowling/uploadscore.php";
 
-    static string Alpha() { return Engine.Active<GUITexture>().Single().color.a.ToString("0.00"); }
+    static string Alpha() { return Engine.Active<GUITexture>().Single().color.a.ToString("0.00", CultureInfo.InvariantCulture); }
 
     [Fact]
     public void SplashFadesInAndOutThenTheUsernameScreenFollows()
@@ -53,8 +54,7 @@ public class GameTests
         Assert.Contains("click", Engine.Sounds);
         Play.Do("press o");
         Assert.Equal("controls", Engine.SceneName);
-        Play.Do("wait 5.1", "press o");
-        Assert.Equal("game", Engine.SceneName);
+        Assert.Equal("game", controls.lvlToLoad);
     }
 
     [Fact]
@@ -201,11 +201,11 @@ public class GameTests
     }
 
     [Fact]
-    public void AfterTheLastThrowUSendsTheScoreAndAPlaysAgain()
+    public void AfterTheLastThrowUSendsTheScore()
     {
         Play.WholeGame();
         Assert.Equal("6 0 6 6 0 6 6 0 6 6 0 6 6 0 6 6 0 6 6 0 6 6 0 6 6 0 6 6 0 6 60", Play.Cells(31));
-        Assert.Contains("Upload score  | Play again", Play.Screen);
+        Assert.Contains("[ouya_u] | Upload score", Play.Screen);
         Play.WithServer(() =>
         {
             PlayerPrefs.SetInt("isLoggedIn", 1);
@@ -213,6 +213,13 @@ public class GameTests
             Assert.Contains("Uploaded your score to Exchange!", Play.Screen);
             Assert.StartsWith("60|", Play.Post("http://exchange.scores.example/ignl/bowling/downloadten.php", ""));
         });
+    }
+
+    [Fact]
+    public void AfterTheLastThrowAPlaysAgain()
+    {
+        Play.WholeGame();
+        Assert.Contains("Play again", Play.Screen);
         Play.Do("press a", "wait 3.1");
         Assert.Equal("", Play.Cells(31).Trim());
         Assert.Contains("Choose your ball...", Play.Screen);

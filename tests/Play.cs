@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -23,8 +24,10 @@ static class Play
         Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
     }
 
+    // As a fresh run would: no pin flags left over from a test that stopped mid-throw.
     public static void Load(int scene)
     {
+        foreach (FieldInfo flag in typeof(onebowling).GetFields(BindingFlags.Public | BindingFlags.Static)) flag.SetValue(null, false);
         Engine.Load(scene);
         Engine.Sounds.Clear();
     }
