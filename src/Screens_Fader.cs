@@ -101,6 +101,7 @@ IEnumerator FaderTimer()
 	
 	yield return new WaitForSeconds(3.0f);
 	
+	fadeIn = false;
 	fadeOut = true;
 	
 	yield return new WaitForSeconds(1f);

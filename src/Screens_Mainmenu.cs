@@ -121,10 +121,10 @@ public class Screens_Mainmenu : MonoBehaviour {
        	// under the error text.
        	if (www.error == null) {
         byte[] data = www.bytes;
-        string responsestring = System.Text.Encoding.ASCII.GetString(data,0,data.Length);
+        string responsestring = System.Text.Encoding.UTF8.GetString(data,0,data.Length);
         
-		// Each '#'-separated entry must hold at least three '|' fields, or v[2] at the drawing
-		// loop throws. An empty entry, such as one after a trailing '#', has only one field.
+		// Each '#'-separated entry is drawn only when it holds at least three '|' fields. An empty
+		// entry, such as one after a trailing '#', has only one field and is skipped.
 		entries = responsestring.Split('#');
 		testScores="Highscores - On exchange.scores.example";
 		}else{
@@ -270,6 +270,7 @@ public class Screens_Mainmenu : MonoBehaviour {
 				if(entries != null){
 				foreach(string e in entries){
 					string[] v = e.Split('|');
+					if(v.Length < 3) continue;
 					// Rows start at y 85 and are 30 apart (r=2 gives 115), but each group is 55
 					// tall, so the groups overlap.
 					GUI.BeginGroup(new Rect(20, 30*r+55, 460, 55),string.Empty);

@@ -414,8 +414,8 @@ public class onebowling : MonoBehaviour {
                         scores[counter+1].text = throwScore.ToString();
                     }
                     throws = 0;
-                    counter--;
-                    currThrow--;
+                    counter += 2;
+                    currThrow++;
 
                     throwScore = 0;
 
@@ -431,6 +431,7 @@ public class onebowling : MonoBehaviour {
                     pin10 = pinNumbers[9];
                     ResetPinsFrame ();
 
+                    frameScore = 0;
 
                     setCamToScoreCam = false;
                     mainCam.transform.position = scoreCam.position;
@@ -444,7 +445,7 @@ public class onebowling : MonoBehaviour {
 
 
                 } else {
-                    if (fromIntro == false && wasStrike == false) {
+                    if (fromIntro == false) {
 
                         scores[counter-1].text = throwScore.ToString();
                     }

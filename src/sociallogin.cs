@@ -90,7 +90,7 @@ public class sociallogin : MonoBehaviour {
 		gotoEnum = true;
 		connectText = "Contacting exchange...";
 
-		string url = "http://exchange.bowling.example/ignl/bowling/ingamelogin.php";
+		string url = "https://exchange.bowling.example/ignl/bowling/ingamelogin.php";
 		
 		WWWForm form = new WWWForm ();
 		form.AddField ("user", userName);
@@ -108,7 +108,7 @@ public class sociallogin : MonoBehaviour {
 		gotoEnum = true;
 		connectText = "Verifying your account...";
 		
-		string url = "http://exchange.bowling.example/ignl/bowling/verify.php";
+		string url = "https://exchange.bowling.example/ignl/bowling/verify.php";
 		
 		WWWForm form = new WWWForm ();
 		form.AddField ("user", userName);
@@ -293,11 +293,11 @@ public class sociallogin : MonoBehaviour {
 		
 		if(showMain)
 		{
-			if(Input.GetButton("o"))
+			if(Input.GetButtonDown("o"))
 			{
 				PlayerPrefs.SetInt("isLoggedIn",1);
-				PlayerPrefs.SetString("saveusername",userName);
-				PlayerPrefs.SetString("savepassword",password);
+				PlayerPrefs.SetString("saveplayername",userName);
+				PlayerPrefs.DeleteKey("savepassword");
 				ingameLogin();
 				
 			}
@@ -309,7 +309,7 @@ public class sociallogin : MonoBehaviour {
 				PlayerPrefs.SetInt("isLoggedIn",0);
 			}
 			
-			if(Input.GetButton("y") && !isVerifying)
+			if(Input.GetButtonDown("y") && !isVerifying)
 			{
 				playClick();
 				showNotific = true;

@@ -19,7 +19,7 @@ public class GameTests
         Assert.Equal("0.95", Alpha());
         Play.Do("wait 0.9");
         Assert.Equal("splash", Engine.SceneName);
-        Assert.Equal("0.59", Alpha());
+        Assert.Equal("0.43", Alpha());
         Play.Do("wait 0.3");
         Assert.Equal("login", Engine.SceneName);
     }
@@ -62,7 +62,7 @@ public class GameTests
     {
         Play.WithServer(() =>
         {
-            Assert.Equal("success!", Play.Post(upload, "0+Ann+X+3+21+21+1/2/2027"));
+            Assert.Equal("success!", Play.Post(upload, "0+Ann#+X+3+21+21+1/2/2027"));
             Assert.Equal("success!", Play.Post(upload, "0+Bo+4+5+9+90+2/2/2027"));
             Play.Load(2);
             Play.Do("press y", "press u", "wait 0.1");
@@ -175,7 +175,7 @@ public class GameTests
     }
 
     [Fact]
-    public void StrikeShowsXAndTheStrikeBackgroundThenTheDefault()
+    public void StrikeShowsXWithItsBackgroundAndEndsTheFrame()
     {
         Play.ToLane();
         Play.Throw(4, 6, 7, 10);
@@ -184,6 +184,18 @@ public class GameTests
         Play.Do("wait 2");
         Assert.Equal("defaultBG", Play.Game.goScores.renderer.material.mainTexture.name);
         Assert.True(Play.Game.scoresObj.activeSelf);
+        Play.Do("press a");
+        Play.Throw();
+        Play.Do("press a");
+        Play.Throw(4, 6, 7, 10);
+        Assert.Equal("X  10 6 / 10", Play.Cells(6));
+        for (int frame = 3; frame <= 10; frame++)
+        {
+            Play.Do("press a");
+            Play.Throw(4, 6, 7, 10);
+        }
+        Assert.Contains("Play again", Play.Screen);
+        Assert.Equal("X  10 6 / 20 X  10 110", Play.Cells(9) + " " + Play.Game.scores[30].text);
     }
 
     [Fact]

@@ -46,7 +46,7 @@ public class ExchangeServer
             Console.WriteLine(path + " " + token);
             string answer = Answer(path, token);
             context.Response.StatusCode = answer == null ? 404 : 200;
-            context.Response.OutputStream.Write(Encoding.ASCII.GetBytes(answer ?? "not found"));
+            context.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer ?? "not found"));
             context.Response.Close();
         }
     }

@@ -50,6 +50,7 @@ namespace UnityEngine
         public static int GetInt(string key) { object value; return saved.TryGetValue(key, out value) ? (int)value : 0; }
         public static void SetString(string key, string value) { saved[key] = value; }
         public static void SetInt(string key, int value) { saved[key] = value; }
+        public static void DeleteKey(string key) { saved.Remove(key); }
     }
 
     public static class Debug
