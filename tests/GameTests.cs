@@ -62,6 +62,7 @@ public class GameTests
     {
         Play.WithServer(() =>
         {
+            // The name ends in '#', so the list that comes back ends in an empty entry.
             Assert.Equal("success!", Play.Post(upload, "0+Ann#+X+3+21+21+1/2/2027"));
             Assert.Equal("success!", Play.Post(upload, "0+Bo+4+5+9+90+2/2/2027"));
             Play.Load(2);
