@@ -132,11 +132,8 @@ public class onebowling : MonoBehaviour {
 
         for (int i = 1; i < 11; i++) {
 
-            Vector3 pinPosition = GameObject.FindGameObjectWithTag("pin" + i).transform.position;
-            Vector3 pinRotation = GameObject.FindGameObjectWithTag("pin" + i).transform.rotation.eulerAngles;
-
-            pinPositions[i-1] = pinPosition;
-            pinRotations[i-1] = pinRotation;
+            pinPositions[i-1] = GameObject.FindGameObjectWithTag("pin" + i).transform.position;
+            pinRotations[i-1] = GameObject.FindGameObjectWithTag("pin" + i).transform.rotation.eulerAngles;
 
         }
         pin1 = pinNumbers[0];
@@ -470,8 +467,7 @@ public class onebowling : MonoBehaviour {
 
             if (currThrow == 20) {
                 continueLabel = "Play again ";
-                int l = scores.Length;
-                scores[l-1].text = endScore.ToString();
+                scores[scores.Length-1].text = endScore.ToString();
                 showUpload = true;
                 newGame = true;
             }
@@ -705,82 +701,62 @@ public class onebowling : MonoBehaviour {
 
         GameObject.FindGameObjectWithTag("pin1").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin1").gameObject.renderer.enabled = true;
-        Vector3 pinPosition1 = pinPositions[0];
-        Vector3 pinRotation1 = pinRotations[0];
-        GameObject.FindGameObjectWithTag("pin1").transform.position = pinPosition1;
-        GameObject.FindGameObjectWithTag("pin1").transform.rotation = Quaternion.Euler(pinRotation1);
+        GameObject.FindGameObjectWithTag("pin1").transform.position = pinPositions[0];
+        GameObject.FindGameObjectWithTag("pin1").transform.rotation = Quaternion.Euler(pinRotations[0]);
         GameObject.FindGameObjectWithTag("pin1").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin2").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin2").gameObject.renderer.enabled = true;
-        Vector3 pinPosition2 = pinPositions[1];
-        Vector3 pinRotation2 = pinRotations[1];
-        GameObject.FindGameObjectWithTag("pin2").transform.position = pinPosition2;
-        GameObject.FindGameObjectWithTag("pin2").transform.rotation = Quaternion.Euler(pinRotation2);
+        GameObject.FindGameObjectWithTag("pin2").transform.position = pinPositions[1];
+        GameObject.FindGameObjectWithTag("pin2").transform.rotation = Quaternion.Euler(pinRotations[1]);
         GameObject.FindGameObjectWithTag("pin2").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin3").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin3").gameObject.renderer.enabled = true;
-        Vector3 pinPosition3 = pinPositions[2];
-        Vector3 pinRotation3 = pinRotations[2];
-        GameObject.FindGameObjectWithTag("pin3").transform.position = pinPosition3;
-        GameObject.FindGameObjectWithTag("pin3").transform.rotation = Quaternion.Euler(pinRotation3);
+        GameObject.FindGameObjectWithTag("pin3").transform.position = pinPositions[2];
+        GameObject.FindGameObjectWithTag("pin3").transform.rotation = Quaternion.Euler(pinRotations[2]);
         GameObject.FindGameObjectWithTag("pin3").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin4").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin4").gameObject.renderer.enabled = true;
-        Vector3 pinPosition4 = pinPositions[3];
-        Vector3 pinRotation4 = pinRotations[3];
-        GameObject.FindGameObjectWithTag("pin4").transform.position = pinPosition4;
-        GameObject.FindGameObjectWithTag("pin4").transform.rotation = Quaternion.Euler(pinRotation4);
+        GameObject.FindGameObjectWithTag("pin4").transform.position = pinPositions[3];
+        GameObject.FindGameObjectWithTag("pin4").transform.rotation = Quaternion.Euler(pinRotations[3]);
         GameObject.FindGameObjectWithTag("pin4").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin5").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin5").gameObject.renderer.enabled = true;
-        Vector3 pinPosition5 = pinPositions[4];
-        Vector3 pinRotation5 = pinRotations[4];
-        GameObject.FindGameObjectWithTag("pin5").transform.position = pinPosition5;
-        GameObject.FindGameObjectWithTag("pin5").transform.rotation = Quaternion.Euler(pinRotation5);
+        GameObject.FindGameObjectWithTag("pin5").transform.position = pinPositions[4];
+        GameObject.FindGameObjectWithTag("pin5").transform.rotation = Quaternion.Euler(pinRotations[4]);
         GameObject.FindGameObjectWithTag("pin5").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin6").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin6").gameObject.renderer.enabled = true;
-        Vector3 pinPosition6 = pinPositions[5];
-        Vector3 pinRotation6 = pinRotations[5];
-        GameObject.FindGameObjectWithTag("pin6").transform.position = pinPosition6;
-        GameObject.FindGameObjectWithTag("pin6").transform.rotation = Quaternion.Euler(pinRotation6);
+        GameObject.FindGameObjectWithTag("pin6").transform.position = pinPositions[5];
+        GameObject.FindGameObjectWithTag("pin6").transform.rotation = Quaternion.Euler(pinRotations[5]);
         GameObject.FindGameObjectWithTag("pin6").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin7").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin7").gameObject.renderer.enabled = true;
-        Vector3 pinPosition7 = pinPositions[6];
-        Vector3 pinRotation7 = pinRotations[6];
-        GameObject.FindGameObjectWithTag("pin7").transform.position = pinPosition7;
-        GameObject.FindGameObjectWithTag("pin7").transform.rotation = Quaternion.Euler(pinRotation7);
+        GameObject.FindGameObjectWithTag("pin7").transform.position = pinPositions[6];
+        GameObject.FindGameObjectWithTag("pin7").transform.rotation = Quaternion.Euler(pinRotations[6]);
         GameObject.FindGameObjectWithTag("pin7").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin8").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin8").gameObject.renderer.enabled = true;
-        Vector3 pinPosition8 = pinPositions[7];
-        Vector3 pinRotation8 = pinRotations[7];
-        GameObject.FindGameObjectWithTag("pin8").transform.position = pinPosition8;
-        GameObject.FindGameObjectWithTag("pin8").transform.rotation = Quaternion.Euler(pinRotation8);
+        GameObject.FindGameObjectWithTag("pin8").transform.position = pinPositions[7];
+        GameObject.FindGameObjectWithTag("pin8").transform.rotation = Quaternion.Euler(pinRotations[7]);
         GameObject.FindGameObjectWithTag("pin8").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin9").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin9").gameObject.renderer.enabled = true;
-        Vector3 pinPosition9 = pinPositions[8];
-        Vector3 pinRotation9 = pinRotations[8];
-        GameObject.FindGameObjectWithTag("pin9").transform.position = pinPosition9;
-        GameObject.FindGameObjectWithTag("pin9").transform.rotation = Quaternion.Euler(pinRotation9);
+        GameObject.FindGameObjectWithTag("pin9").transform.position = pinPositions[8];
+        GameObject.FindGameObjectWithTag("pin9").transform.rotation = Quaternion.Euler(pinRotations[8]);
         GameObject.FindGameObjectWithTag("pin9").gameObject.rigidbody.isKinematic = false;
 
         GameObject.FindGameObjectWithTag("pin10").gameObject.GetComponent<CapsuleCollider>().enabled = true;
         GameObject.FindGameObjectWithTag("pin10").gameObject.renderer.enabled = true;
-        Vector3 pinPosition10 = pinPositions[9];
-        Vector3 pinRotation10 = pinRotations[9];
-        GameObject.FindGameObjectWithTag("pin10").transform.position = pinPosition10;
-        GameObject.FindGameObjectWithTag("pin10").transform.rotation = Quaternion.Euler(pinRotation10);
+        GameObject.FindGameObjectWithTag("pin10").transform.position = pinPositions[9];
+        GameObject.FindGameObjectWithTag("pin10").transform.rotation = Quaternion.Euler(pinRotations[9]);
         GameObject.FindGameObjectWithTag("pin10").gameObject.rigidbody.isKinematic = false;
         
         
@@ -788,73 +764,53 @@ public class onebowling : MonoBehaviour {
 
     void ResetPins() {
         if (markPin1Removal == true) { 
-            Vector3 pinPosition1 = pinPositions[0];
-            Vector3 pinRotation1 = pinRotations[0];
-            GameObject.FindGameObjectWithTag("pin1").transform.position = pinPosition1;
-            GameObject.FindGameObjectWithTag("pin1").transform.rotation = Quaternion.Euler(pinRotation1);
+            GameObject.FindGameObjectWithTag("pin1").transform.position = pinPositions[0];
+            GameObject.FindGameObjectWithTag("pin1").transform.rotation = Quaternion.Euler(pinRotations[0]);
             markPin1Removal = false;
         }
         if (markPin2Removal == true) { 
-            Vector3 pinPosition2 = pinPositions[1];
-            Vector3 pinRotation2 = pinRotations[1];
-            GameObject.FindGameObjectWithTag("pin2").transform.position = pinPosition2;
-            GameObject.FindGameObjectWithTag("pin2").transform.rotation = Quaternion.Euler(pinRotation2);
+            GameObject.FindGameObjectWithTag("pin2").transform.position = pinPositions[1];
+            GameObject.FindGameObjectWithTag("pin2").transform.rotation = Quaternion.Euler(pinRotations[1]);
             markPin2Removal = false;
         }
         if (markPin3Removal == true) { 
-            Vector3 pinPosition3 = pinPositions[2];
-            Vector3 pinRotation3 = pinRotations[2];
-            GameObject.FindGameObjectWithTag("pin3").transform.position = pinPosition3;
-            GameObject.FindGameObjectWithTag("pin3").transform.rotation = Quaternion.Euler(pinRotation3);
+            GameObject.FindGameObjectWithTag("pin3").transform.position = pinPositions[2];
+            GameObject.FindGameObjectWithTag("pin3").transform.rotation = Quaternion.Euler(pinRotations[2]);
             markPin3Removal = false;
         }
         if (markPin4Removal == true) {
-            Vector3 pinPosition4 = pinPositions[3];
-            Vector3 pinRotation4 = pinRotations[3];
-            GameObject.FindGameObjectWithTag("pin4").transform.position = pinPosition4;
-            GameObject.FindGameObjectWithTag("pin4").transform.rotation = Quaternion.Euler(pinRotation4);
+            GameObject.FindGameObjectWithTag("pin4").transform.position = pinPositions[3];
+            GameObject.FindGameObjectWithTag("pin4").transform.rotation = Quaternion.Euler(pinRotations[3]);
             markPin4Removal = false;
         }
         if (markPin5Removal == true) {
-            Vector3 pinPosition5 = pinPositions[4];
-            Vector3 pinRotation5 = pinRotations[4];
-            GameObject.FindGameObjectWithTag("pin5").transform.position = pinPosition5;
-            GameObject.FindGameObjectWithTag("pin5").transform.rotation = Quaternion.Euler(pinRotation5);
+            GameObject.FindGameObjectWithTag("pin5").transform.position = pinPositions[4];
+            GameObject.FindGameObjectWithTag("pin5").transform.rotation = Quaternion.Euler(pinRotations[4]);
             markPin5Removal = false;
         }
         if (markPin6Removal == true) {
-            Vector3 pinPosition6 = pinPositions[5];
-            Vector3 pinRotation6 = pinRotations[5];
-            GameObject.FindGameObjectWithTag("pin6").transform.position = pinPosition6;
-            GameObject.FindGameObjectWithTag("pin6").transform.rotation = Quaternion.Euler(pinRotation6);
+            GameObject.FindGameObjectWithTag("pin6").transform.position = pinPositions[5];
+            GameObject.FindGameObjectWithTag("pin6").transform.rotation = Quaternion.Euler(pinRotations[5]);
             markPin6Removal = false;
         }
         if (markPin7Removal == true) {
-            Vector3 pinPosition7 = pinPositions[6];
-            Vector3 pinRotation7 = pinRotations[6];
-            GameObject.FindGameObjectWithTag("pin7").transform.position = pinPosition7;
-            GameObject.FindGameObjectWithTag("pin7").transform.rotation = Quaternion.Euler(pinRotation7);
+            GameObject.FindGameObjectWithTag("pin7").transform.position = pinPositions[6];
+            GameObject.FindGameObjectWithTag("pin7").transform.rotation = Quaternion.Euler(pinRotations[6]);
             markPin7Removal = false;
         }
         if (markPin8Removal == true) {
-            Vector3 pinPosition8 = pinPositions[7];
-            Vector3 pinRotation8 = pinRotations[7];
-            GameObject.FindGameObjectWithTag("pin8").transform.position = pinPosition8;
-            GameObject.FindGameObjectWithTag("pin8").transform.rotation = Quaternion.Euler(pinRotation8);
+            GameObject.FindGameObjectWithTag("pin8").transform.position = pinPositions[7];
+            GameObject.FindGameObjectWithTag("pin8").transform.rotation = Quaternion.Euler(pinRotations[7]);
             markPin8Removal = false;
         }
         if (markPin9Removal == true) {
-            Vector3 pinPosition9 = pinPositions[8];
-            Vector3 pinRotation9 = pinRotations[8];
-            GameObject.FindGameObjectWithTag("pin9").transform.position = pinPosition9;
-            GameObject.FindGameObjectWithTag("pin9").transform.rotation = Quaternion.Euler(pinRotation9);
+            GameObject.FindGameObjectWithTag("pin9").transform.position = pinPositions[8];
+            GameObject.FindGameObjectWithTag("pin9").transform.rotation = Quaternion.Euler(pinRotations[8]);
             markPin9Removal = false;
         }
         if (markPin10Removal == true) {
-            Vector3 pinPosition10 = pinPositions[9];
-            Vector3 pinRotation10 = pinRotations[9];
-            GameObject.FindGameObjectWithTag("pin10").transform.position = pinPosition10;
-            GameObject.FindGameObjectWithTag("pin10").transform.rotation = Quaternion.Euler(pinRotation10);
+            GameObject.FindGameObjectWithTag("pin10").transform.position = pinPositions[9];
+            GameObject.FindGameObjectWithTag("pin10").transform.rotation = Quaternion.Euler(pinRotations[9]);
             markPin10Removal = false;
         }
     }
